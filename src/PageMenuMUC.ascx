@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="PageMenuMUC" %>
+<div id="divM" runat="server"></div>
