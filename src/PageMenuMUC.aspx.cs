@@ -65,9 +65,8 @@ public class PageMenuMUC : FT.BaseUC
                // Item 511 is excluded for every page and user, regardless of the auth setting.
                sFilterClauses += " and nMenuId not in (511)";
                #endregion Condition based Menus
-               // Changing RowFilter and Sort on DefaultView alters the view shared by every user
-               // of the cached table, so rows are copied out immediately below.
-               DataView view = dsMenu.Tables[1].DefaultView;
+               // A view of this request's own; the cached table's DefaultView is shared by every request.
+               DataView view = new DataView(dsMenu.Tables[1]);
                view.RowFilter = sFilterClauses;
                view.Sort = "nSequence asc";
 
