@@ -92,7 +92,7 @@ public class PageMenuMUC : FT.BaseUC
                // The count is taken after copying, so the loop walks only the filtered,
                // sequence-ordered rows; an empty result adds only the heading, if any.
                int iMenuLenOld = dt.Rows.Count; //returning number of MenuItems                                                        
-               Panel panelHer = null;
+               Panel panel = null;
 
                Label menu = null;
 
@@ -111,9 +111,9 @@ public class PageMenuMUC : FT.BaseUC
                            strPageName = "Place Order";
                            menu.Text = strPageName;
                            menu.Attributes.Add("class", "lnkTxt pA2");
-                           panelHer = new Panel();
-                           panelHer.Controls.Add(menu);
-                           divM.Controls.Add(panelHer);
+                           panel = new Panel();
+                           panel.Controls.Add(menu);
+                           divM.Controls.Add(panel);
                        }
                        else if (strPageName == "General" || strPageName == "MarketWatch" || strPageName == "Profile")
                        {
@@ -123,9 +123,9 @@ public class PageMenuMUC : FT.BaseUC
                        {
                            menu.Text = strPageName;
                            menu.Attributes.Add("class", "lnkTxt pA2");
-                           panelHer = new Panel();
-                           panelHer.Controls.Add(menu);
-                           divM.Controls.Add(panelHer);
+                           panel = new Panel();
+                           panel.Controls.Add(menu);
+                           divM.Controls.Add(panel);
                        }
 
                    }
@@ -139,7 +139,7 @@ public class PageMenuMUC : FT.BaseUC
                    string sDisplayName = dt.Rows[iCounter - 1]["sDisplayName"].ToString().Trim();
                    string nmenuid = dt.Rows[iCounter - 1]["nMenuId"].ToString().Trim();
                    HtmlAnchor link;
-                   panelHer = new Panel();
+                   panel = new Panel();
           
                    //Dont Show Menu Item
                    if (Request.QueryString["MenuId"] != nmenuid)
@@ -180,8 +180,8 @@ public class PageMenuMUC : FT.BaseUC
                    }
 
 
-                       panelHer.Controls.Add(link);
-                       divM.Controls.Add(panelHer);
+                       panel.Controls.Add(link);
+                       divM.Controls.Add(panel);
 
                    }
                }
