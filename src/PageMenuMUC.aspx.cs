@@ -150,10 +150,10 @@ public class PageMenuMUC : FT.BaseUC
                    if (strPageName == "Reports")
                    {
                        //Create child Menu
-                       string ssMenuId = dt.Rows[iCounter - 1]["sIndentFlag"].ToString().Trim();
+                       string sIndentFlag = dt.Rows[iCounter - 1]["sIndentFlag"].ToString().Trim();
                        // On Reports only, rows flagged "Y" become indented sub-items with a "- "
                        // prefix and submenu styling.
-                       if (ssMenuId == "Y")
+                       if (sIndentFlag == "Y")
                        {
                            link = new HtmlAnchor();
                            link.InnerText = "- " + sDisplayName;
