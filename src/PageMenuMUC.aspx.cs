@@ -91,7 +91,7 @@ public class PageMenuMUC : FT.BaseUC
 
                // The count is taken after copying, so the loop walks only the filtered,
                // sequence-ordered rows; an empty result adds only the heading, if any.
-               int iMenuLenOld = dt.Rows.Count; //returning number of MenuItems                                                        
+               int iMenuLen = dt.Rows.Count; //returning number of MenuItems                                                        
                Panel panel = null;
 
                Label menu = null;
@@ -133,7 +133,7 @@ public class PageMenuMUC : FT.BaseUC
                }
 
                // Rows are 1-based here; index iCounter - 1 reads the matching zero-based row.
-               for (int iCounter = 1; iCounter <= iMenuLenOld; iCounter++) //Iterating Only Ture Menu Items
+               for (int iCounter = 1; iCounter <= iMenuLen; iCounter++) //Iterating Only Ture Menu Items
                {
                    string sscriptFile = dt.Rows[iCounter - 1]["sJScriptFunct"].ToString().Trim();
                    string sDisplayName = dt.Rows[iCounter - 1]["sDisplayName"].ToString().Trim();
