@@ -70,11 +70,8 @@ public class PageMenuMUC : FT.BaseUC
                view.RowFilter = sFilterClauses;
                view.Sort = "nSequence asc";
 
-               //new datatable object
-               DataTable dt = new DataTable();
-               
                //Clone to new datatable
-               dt = dsMenu.Tables[1].Clone();
+               DataTable dt = dsMenu.Tables[1].Clone();
                
                //looping enumerator to items in filter view
                IEnumerator myEnumerator = view.GetEnumerator();
